@@ -165,6 +165,16 @@ namespace Roulette
 			{
 				Paint(g, bounds, source, rowNum, false);
 			}
+			protected override void Paint(Graphics g, 
+				Rectangle bounds, 
+				CurrencyManager source, 
+				int rowNum, 
+				Brush backBrush, 
+				Brush foreBrush, 
+				bool alignToRight)
+			{
+				Paint(g, bounds, source, rowNum, alignToRight);
+			}
 			protected override void Paint(
 				Graphics g, 
 				Rectangle bounds,
