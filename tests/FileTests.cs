@@ -38,7 +38,7 @@ namespace Roulette.Tests
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
 				Ui.Spin(rw, "5");
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(2, Ui.N5));
+				Ui.AddLine(rw, 2, Ui.N5);
 				Ui.Get<TextBox>(rw, "mCommentText").Text = "Table 4";
 				Assert.Empty(Ui.Modal(() => Ui.Click(rw, "mFileNew_Click")));
 				Assert.Equal("Total Spins: 0", Ui.Text(rw, "mTotalText"));

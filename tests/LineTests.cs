@@ -15,7 +15,7 @@ namespace Roulette.Tests
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
-				Assert.Equal(new[] { "Line" }, Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(3, Ui.N5, Ui.N17, Ui.Column1)));
+				Assert.Equal(new[] { "Line" }, Ui.AddLine(rw, 3, Ui.N5, Ui.N17, Ui.Column1));
 				Assert.Equal(1, Ui.Lines(rw).Count);
 				Assert.Equal(Column1With5And17, Ui.Cell(rw, 0, "Numbers"));
 				Assert.Equal(3, Ui.Cell(rw, 0, "GreenOn"));
@@ -41,7 +41,7 @@ namespace Roulette.Tests
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
 				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), f => { Ui.MouseDown(f.Controls.OfType<RouletteChooser>().Single(), Ui.N5); ((Button)f.CancelButton).PerformClick(); });
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(3));
+				Ui.AddLine(rw, 3);
 				Assert.Equal(0, Ui.Lines(rw).Count);
 			}
 		}
@@ -51,7 +51,7 @@ namespace Roulette.Tests
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(2, Ui.N5, Ui.N17));
+				Ui.AddLine(rw, 2, Ui.N5, Ui.N17);
 				foreach (string spin in new[] { "5", "1", "2", "3" }) Ui.Spin(rw, spin);
 				RouletteChooser table = Ui.Get<RouletteChooser>(rw, "mRouletteDisplay");
 				Assert.Equal(true, Ui.Cell(rw, 0, "LineOn"));
@@ -69,13 +69,15 @@ namespace Roulette.Tests
 				Ui.Spin(rw, "2");
 				DataGrid grid = Ui.Get<DataGrid>(rw, "mDataGrid");
 				Rectangle cell = grid.GetCellBounds(0, 1);
-				MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-				Ui.Call(rw, "mDataGrid_MouseDown", grid, click);
-				Ui.Call(rw, "mDataGrid_Click", grid, System.EventArgs.Empty);
+				System.Action click = () =>
+				{
+					Ui.Call(rw, "mDataGrid_MouseDown", grid, new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+					Ui.Call(rw, "mDataGrid_Click", grid, System.EventArgs.Empty);
+				};
+				click();
 				Assert.Equal(false, Ui.Cell(rw, 0, "TableOn"));
 				Assert.Empty(table.Selections);
-				Ui.Call(rw, "mDataGrid_MouseDown", grid, click);
-				Ui.Call(rw, "mDataGrid_Click", grid, System.EventArgs.Empty);
+				click();
 				Assert.Equal(new[] { 5, 17 }, table.Selections.Cast<int>());
 			}
 		}
@@ -85,8 +87,8 @@ namespace Roulette.Tests
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(2, Ui.N5));
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(3, Ui.N17));
+				Ui.AddLine(rw, 2, Ui.N5);
+				Ui.AddLine(rw, 3, Ui.N17);
 				Ui.Get<DataGrid>(rw, "mDataGrid").CurrentRowIndex = 1;
 				Ui.Click(rw, "mRemoveLineButton_Click");
 				Assert.Equal(1, Ui.Lines(rw).Count);
@@ -99,7 +101,7 @@ namespace Roulette.Tests
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
-				Ui.Modal(() => Ui.Click(rw, "mAddLineButton_Click"), Ui.Line(2, Ui.N5, Ui.N17));
+				Ui.AddLine(rw, 2, Ui.N5, Ui.N17);
 				Ui.Spin(rw, "5");
 				DataGrid grid = Ui.Get<DataGrid>(rw, "mDataGrid");
 				DataGridTableStyle style = grid.TableStyles[0];

@@ -111,6 +111,12 @@ namespace Roulette.Tests
 			};
 		}
 
+		// Add Line, answered as Line answers
+		public static List<string> AddLine(RouletteWindow rw, int greenOn, params Point[] clicks)
+		{
+			return Modal(() => Click(rw, "mAddLineButton_Click"), Line(greenOn, clicks));
+		}
+
 		// A line's value as the grid binds it
 		public static object Cell(RouletteWindow rw, int row, string property)
 		{
