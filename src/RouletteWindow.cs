@@ -443,7 +443,7 @@ namespace Roulette
 		private void ResetButtons()
 		{
 			int row = mDataGrid.CurrentRowIndex;
-			if (row >= 0)
+			if (row >= 0 && row < mLines.Length)
 			{
 				mEditLineButton.Enabled = true;
 				mRemoveLineButton.Enabled = true;

@@ -83,16 +83,24 @@ namespace Roulette.Tests
 		}
 
 		[Fact]
-		public void RemoveLineRemovesTheCurrentLine()
+		public void RemoveLineRemovesTheCurrentLineAndTheButtonsNeedALine()
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
+				Button edit = Ui.Get<Button>(rw, "mEditLineButton"), remove = Ui.Get<Button>(rw, "mRemoveLineButton");
+				Assert.False(edit.Enabled || remove.Enabled);
 				Ui.AddLine(rw, 2, Ui.N5);
 				Ui.AddLine(rw, 3, Ui.N17);
+				Assert.True(edit.Enabled && remove.Enabled);
 				Ui.Get<DataGrid>(rw, "mDataGrid").CurrentRowIndex = 1;
 				Ui.Click(rw, "mRemoveLineButton_Click");
 				Assert.Equal(1, Ui.Lines(rw).Count);
 				Assert.Equal("5", Ui.Cell(rw, 0, "Numbers"));
+
+				// With the only line removed, no line is current
+				Ui.Click(rw, "mRemoveLineButton_Click");
+				Assert.Equal(0, Ui.Lines(rw).Count);
+				Assert.False(edit.Enabled || remove.Enabled);
 			}
 		}
 
