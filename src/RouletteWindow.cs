@@ -466,6 +466,7 @@ namespace Roulette
 			st.mNumSpins = mUndoTracker.mNumSpins;
 			st.mLastMatch = mUndoTracker.mLastMatch;
 			UndoAvailable = false;
+			FullHighCountCalculation();
 			UpdateCalculations();
 			Dirty = true;
 		}
@@ -709,8 +710,7 @@ namespace Roulette
 		{
 			if (LastSaveFile.Length > 0)
 			{
-				SaveFile(LastSaveFile);
-				return true;
+				return SaveFile(LastSaveFile);
 			} else 
 			{
 				return SaveAs();
@@ -727,8 +727,7 @@ namespace Roulette
 			if (save.ShowDialog(this) == DialogResult.OK)
 			{
 				LastSaveFile = save.FileName;
-				SaveFile(LastSaveFile);
-				return true;
+				return SaveFile(LastSaveFile);
 			}
 			return false;
 		}
@@ -752,8 +751,8 @@ namespace Roulette
 			return false;
 		}
 
-		// Saves current file
-		private void SaveFile(string name)
+		// Saves current file, false if it could not
+		private bool SaveFile(string name)
 		{
 			try
 			{
@@ -774,9 +773,11 @@ namespace Roulette
 				}
 				sw.Close();
 				Dirty = false; // Mark as saved			
+				return true;
 			}
 			catch (Exception) {
 				MessageBox.Show(this, "File save error.", "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 		}
 
@@ -1179,6 +1180,7 @@ namespace Roulette
 
 		// Audio variables
 		private byte[] mAudioFile = null;
+		private GCHandle mAudioHandle; // Keeps mAudioFile in place while PlaySound reads it (SND_ASYNC)
 
 		// Information for importing sound function
 		[DllImport("WinMM.dll")]
@@ -1215,6 +1217,7 @@ namespace Roulette
 			{
 				mAudioFile = new byte[stream.Length];
 				stream.Read(mAudioFile, 0, (int)stream.Length);
+				mAudioHandle = GCHandle.Alloc(mAudioFile, GCHandleType.Pinned);
 			}
 		}
 

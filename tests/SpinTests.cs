@@ -25,15 +25,18 @@ namespace Roulette.Tests
 		}
 
 		[Fact]
-		public void UndoLastTakesBackOneSpin()
+		public void UndoLastTakesBackOneSpinAndTheHighestCountItRaised()
 		{
 			using (RouletteWindow rw = Ui.NewWindow())
 			{
+				Ui.AddLine(rw, 2, Ui.N5);
 				Ui.Spin(rw, "5");
 				Ui.Spin(rw, "17");
+				Assert.Equal(1, Ui.Cell(rw, 0, "HighCount"));
 				Ui.Click(rw, "mUndoButton_Click");
 				Assert.Equal("Total Spins: 1", Ui.Text(rw, "mTotalText"));
 				Assert.Equal("Last 10 spins: 5", Ui.Text(rw, "mLastSpinsText"));
+				Assert.Equal(0, Ui.Cell(rw, 0, "HighCount"));
 				Assert.False(Ui.Get<System.Windows.Forms.Button>(rw, "mUndoButton").Enabled);
 			}
 		}
