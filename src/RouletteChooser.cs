@@ -163,8 +163,8 @@ namespace Roulette
 			//
 			// CAlculate the area of each roulette number
 			//
-			mRectangleAreas = new RectangleF[39];
-			for (int i = (int)RouletteWindow.RouletteValues.RV_1; i < 39; ++i)
+			mRectangleAreas = new RectangleF[(int)RouletteWindow.RouletteValues.NumValues];
+			for (int i = (int)RouletteWindow.RouletteValues.RV_1; i < (int)RouletteWindow.RouletteValues.NumValues; ++i)
 			{
 				mRectangleAreas[i] = CalculateArea((RouletteWindow.RouletteValues)i);
 			}
@@ -447,7 +447,7 @@ namespace Roulette
 				//
 				// Find the number
 				//
-				for (int i = (int)RouletteWindow.RouletteValues.RV_1; i <= 38; ++i)
+				for (int i = (int)RouletteWindow.RouletteValues.RV_1; i <= (int)RouletteWindow.RouletteValues.RV_00; ++i)
 				{
 					RectangleF area = mRectangleAreas[i];
 
