@@ -94,8 +94,7 @@ namespace Roulette
 				get
 				{
 					if (mRatio <= 0) return "1 : inf";
-					string s = String.Format("1 : {0:f3}", 1.0f/mRatio);
-					return s;
+					return String.Format("1 : {0:f3}", 1.0f/mRatio);
 				}
 			}
 
@@ -142,11 +141,7 @@ namespace Roulette
 			{}
 			protected override int GetMinimumHeight()
 			{
-				DataGrid dg = this.DataGridTableStyle.DataGrid;
-                CurrencyManager listManager = (CurrencyManager)
-					dg.BindingContext[dg.DataSource, dg.DataMember];
-				int returnHeight = 0;
-				return returnHeight;
+				return 0;
 			}
 			protected override int GetPreferredHeight(
 				Graphics g, object value)
@@ -510,7 +505,7 @@ namespace Roulette
 				}
 				line.mSoFar = mTotalSpins-lastMatch;
 				line.mRatio = 0;
-				if (mTotalSpins > 0) line.mRatio = (float)numSpins / (float)mTotalSpins;
+				if (mTotalSpins > 0) line.mRatio = (float)numSpins / mTotalSpins;
 				// Check if line qualifies
 				bool lineOn = line.mSoFar >= line.mGreenOn;
 				if (lineOn && !line.mLineOn)
@@ -1212,7 +1207,7 @@ namespace Roulette
 
 			Assembly assembly = Assembly.GetExecutingAssembly();
 			Stream stream = assembly.GetManifestResourceStream(
-				assembly.GetName().Name.ToString() + @".chips.wav");
+				assembly.GetName().Name + @".chips.wav");
 			if (stream != null)
 			{
 				mAudioFile = new byte[stream.Length];
